@@ -61,6 +61,8 @@ namespace Service.FeedbackExplorer.Client
 							throw new Exception( message );
 					}
 				}			
+
+				throw;
 			}
 		}
 

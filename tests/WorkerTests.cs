@@ -41,6 +41,7 @@ public class WorkerTests
 	{
 		Assert.True( Run( new GetAnonymousEnabledCustomBackgroundWorker( mExe, mUrl, "help" ) ).AnonymousEnabled );
 		Assert.False( Run( new GetAnonymousEnabledCustomBackgroundWorker( mExe, mUrl, "manual" ) ).AnonymousEnabled );
+		Run( new GetAnonymousEnabledCustomBackgroundWorker( mExe, mUrl, "faq" ), "Object reference not set to an instance of an object" );
 	}
 
 	[Fact]

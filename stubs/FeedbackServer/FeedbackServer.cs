@@ -50,7 +50,7 @@ public class FeedbackServer
 			content = new XElement( Soap + "Fault",
 				new XElement( "faultcode", exception is NotSupportedException ? "soap:Client" : "soap:Server" ),
 				new XElement( "faultstring", exception.Message ),
-				new XElement( "detail", new XElement( "Exception", new XAttribute( "ErrorCode", exception is UnauthorizedAccessException ? 2 : 0 ), new XAttribute( "Message", exception.Message ) ) ) );
+				exception is NullReferenceException ? null : new XElement( "detail", new XElement( "Exception", new XAttribute( "ErrorCode", exception is UnauthorizedAccessException ? 2 : 0 ), new XAttribute( "Message", exception.Message ) ) ) );
 		}
 
 		context.Response.ContentType = "text/xml; charset=utf-8";
