@@ -46,7 +46,7 @@ namespace Service.FeedbackExplorer.Client
 
 					int code = subdetail.GetAttributeInt("ErrorCode", -1);
 
-					LiveHelpExceptionCode exceptionCode = (LiveHelpExceptionCode) Enum.Parse( typeof( LiveHelpExceptionCode), code.ToString() );
+					LiveHelpExceptionCode exceptionCode = (LiveHelpExceptionCode) code;
 
 					switch( exceptionCode )
 					{
