@@ -33,8 +33,6 @@ namespace B3.AppKit
 
 		protected virtual void OnDoWork1( DoWorkEventArgs e )
 		{
-			mDocument = new XmlDocument();
-			mDocument.Load( mUrl.ToString() );
 		}
 	}
 }
